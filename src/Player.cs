@@ -117,7 +117,7 @@ public class Player : MonoBehaviour
 		gameOver = true;
 		speed = 0f;
 		rend.enabled = false;
-		GameObject forPuffSound = Instantiate(soundDead, transform.position, transform.rotation) as GameObject;
+		Instantiate(soundDead, transform.position, transform.rotation);
 
 		// Deaths counts up to 3 and is then reset, so an ad loads on every fourth death, and that
 		// death is not counted.
@@ -135,7 +135,7 @@ public class Player : MonoBehaviour
 
 		for(int i = 0; i < 12; i++)
 		{
-			Rigidbody forPuffs = Instantiate(cloneType, transform.position, transform.rotation) as Rigidbody;
+			Instantiate(cloneType, transform.position, transform.rotation);
 
 		}
 

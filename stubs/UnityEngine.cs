@@ -96,8 +96,6 @@ namespace UnityEngine
 
 	public class Renderer : Component { public bool enabled; }
 
-	public class Rigidbody : Component { }
-
 	public class Rigidbody2D : Component
 	{
 		public Vector3 force;
