@@ -26,7 +26,7 @@ public class CameraMove : MonoBehaviour {
 			desiredPos.x = desiredPos.x - offset;
 
 			// Eases toward the target: each frame moves moveSpeed * deltaTime of the remaining
-			// gap, so at 5 and 60 fps it closes about 8% per frame. A product of 1 or more snaps
+			// gap, so a moveSpeed of 5 at 60 fps closes about 8% per frame. A product of 1 or more snaps
 			// straight to the target.
 			transform.position = Vector3.Lerp (transform.position, desiredPos, moveSpeed * Time.deltaTime);
 		}
